@@ -83,7 +83,7 @@ namespace PWA
 		public string PWAURL
 		{
 			get { return _sPWAURL; }
-			set { _sPWAURL = value + (value.ToString().EndsWith("/") ? "" : "/"); }
+			set { _sPWAURL = value + (value.EndsWith("/") ? "" : "/"); }
 		}
 
 		[DefaultValue(0), 
